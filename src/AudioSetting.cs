@@ -19,18 +19,17 @@ public class AudioSetting : MonoBehaviour
 
     public static int ToggleSaveSoundEffectsSettings()
 	{
-		// Saves the flipped value under "SFX", a different key from the "sound" read in Start, and
-		// leaves the static field unchanged.
-		PlayerPrefs.SetInt("SFX", 1 - soundEffects);
+		// Flips the static and saves it under "sound", the key Start and the game read.
+		PlayerPrefs.SetInt("sound", soundEffects = 1 - soundEffects);
 		PlayerPrefs.Save();
-		return PlayerPrefs.GetInt("SFX");
+		return PlayerPrefs.GetInt("sound");
 	}
 
 	public static int ToggleSaveBackgroundSoundSettings()
 	{
-		// Likewise writes "BackgroundSound", while Start reads "music".
-		PlayerPrefs.SetInt("BackgroundSound", 1 - background);
+		// Likewise for "music".
+		PlayerPrefs.SetInt("music", background = 1 - background);
 		PlayerPrefs.Save();		
-		return PlayerPrefs.GetInt("BackgroundSound");	
+		return PlayerPrefs.GetInt("music");	
 	}
 }

@@ -402,7 +402,7 @@ public class Menu_Manager : MonoBehaviour
     {
 
 
-        Application.OpenURL("");
+        Application.OpenURL(GameConstant.facebookLink);
         PlaySound.instance.PlayButtonSound();
     }
 

@@ -158,6 +158,19 @@ namespace UnityEngine.UI
 
     public class Dropdown : MonoBehaviour
     {
-        public int value;
+        int value_;
+        /// <summary>Called with the new value whenever it changes, as the inspector wires it.</summary>
+        public System.Action<int> onValueChanged;
+
+        public int value
+        {
+            get { return value_; }
+            set
+            {
+                if (value_ == value) return;
+                value_ = value;
+                onValueChanged?.Invoke(value);
+            }
+        }
     }
 }

@@ -126,14 +126,18 @@ namespace UnityEngine
             return c;
         }
 
-        public T AddComponent<T>() where T : Component, new()
+        public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
+
+        public Component AddComponent(Type type)
         {
-            var c = (T)Attach(new T());
+            var c = Attach((Component)Activator.CreateInstance(type, true));
             if (!Engine.building && activeInHierarchy && c is MonoBehaviour mb) Engine.Wake(mb);
             return c;
         }
 
         public T GetComponent<T>() { return components.OfType<T>().FirstOrDefault(); }
+        public T[] GetComponents<T>() { return components.OfType<T>().ToArray(); }
+        public Component GetComponent(Type type) { return components.FirstOrDefault(type.IsInstanceOfType); }
 
         public T GetComponentInParent<T>()
         {

@@ -1,0 +1,51 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>Drives the host as the program does: a reset engine, a scene, typed commands.</summary>
+static class Play
+{
+    static Play()
+    {
+        Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", Path.Combine(Path.GetTempPath(), "game-tests.prefs"));
+    }
+
+    /// <summary>Resets the engine and PlayerPrefs, lets the test seed prefs, then loads the scene and runs a frame.</summary>
+    public static void Open(string scene, Action seed = null)
+    {
+        Engine.Reset();
+        seed?.Invoke();
+        Host.Start(scene);
+        Engine.Frame();
+    }
+
+    /// <summary>The menu as a fresh launch opens it (statics as a new process has them), past its 1 s click lock.</summary>
+    public static void Menu(Action seed = null)
+    {
+        Game_Manager.isLevelShow = false;
+        Game_Manager.isLoadingADShow = false;
+        Game_Manager.next_level = "";
+        Open("Menu", seed);
+        Do("wait 1.1");
+    }
+
+    public static void Do(params string[] commands)
+    {
+        foreach (var command in commands) Host.Do(command);
+    }
+
+    /// <summary>Runs a command while the billing stand-in answers paid, which only a test may ask.</summary>
+    public static void Paid(string command)
+    {
+        InappPurchases.AnswerPaid = true;
+        try { Host.Do(command); }
+        finally { InappPurchases.AnswerPaid = false; }
+    }
+
+    public static GameObject Obj(string name) { return Host.Find(name); }
+    public static bool On(string name) { return Obj(name).activeInHierarchy; }
+    public static string Text(string name) { return Obj(name).GetComponent<Text>().text; }
+    public static bool Said(string text) { return Engine.Output.Any(line => line.Contains(text)); }
+}
