@@ -45,9 +45,9 @@ public static class Host
                     Engine.Frame();
                     break;
                 case "show":
-                    foreach (var go in w.Length > 1 ? new[] { Find(w[1]) } : Engine.Objects.Where(o => o.transform.parent == null).ToArray()) Show(go, "");
+                    foreach (var go in w.Length > 1 ? new[] { Find(string.Join(" ", w.Skip(1))) } : Engine.Objects.Where(o => o.transform.parent == null).ToArray()) Show(go, "");
                     break;
-                case "inspect": Inspect(Find(w[1])); break;
+                case "inspect": Inspect(Find(string.Join(" ", w.Skip(1)))); break;
                 case "prefs":
                     foreach (var p in PlayerPrefs.All) Engine.Print(p.Key + " = " + p.Value);
                     break;

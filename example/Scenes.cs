@@ -120,7 +120,19 @@ public static class Scenes
 
     static void Store()
     {
-        Common("store_music");
+        Camera camera = Common("store_music");
+        var store = new GameObject("Store_Manager").AddComponent<Store_Manager>();
+        store.sc2D = camera.gameObject.AddComponent<SmoothCamera2D>();
+        Wire(store, "all_vehicles=8", "control_selectors=3", "current_vehicle=0");
+        for (int i = 0; i < store.all_vehicles.Length; i++)
+        {
+            store.all_vehicles[i].transform.position = new Vector3(i * 10f, 0f, 0f);
+            Hide(store.all_vehicles[i]);
+        }
+        Hide(store.rewarded_dialogue, store.notEnough_cashPanel, store.loading_panel, store.control_Selection_panel);
+        store.loading_text_1.transform.parent = store.rewarded_dialogue.transform;
+        store.loading_text_2.transform.parent = store.notEnough_cashPanel.transform;
+        store.vehicle_price.transform.parent = Child("vehicle_price_bg", store.gameObject).transform;
     }
 
     static void Level()
