@@ -75,6 +75,14 @@ public static class Scenes
         }
     }
 
+    static void Into(GameObject holder, params Component[] parts)
+    {
+        foreach (var part in parts)
+        {
+            part.transform.parent = holder.transform;
+        }
+    }
+
     /// <summary>Every scene: the main camera, PlaySound (started first) and data_utility.</summary>
     static Camera Common(string music)
     {
@@ -130,13 +138,63 @@ public static class Scenes
             Hide(store.all_vehicles[i]);
         }
         Hide(store.rewarded_dialogue, store.notEnough_cashPanel, store.loading_panel, store.control_Selection_panel);
-        store.loading_text_1.transform.parent = store.rewarded_dialogue.transform;
-        store.loading_text_2.transform.parent = store.notEnough_cashPanel.transform;
-        store.vehicle_price.transform.parent = Child("vehicle_price_bg", store.gameObject).transform;
+        Into(store.rewarded_dialogue, store.loading_text_1);
+        Into(store.notEnough_cashPanel, store.loading_text_2);
+        Into(Child("vehicle_price_bg", store.gameObject), store.vehicle_price);
     }
 
     static void Level()
     {
         Common("level_music");
+        var manager = new GameObject("Game_Manager").AddComponent<Game_Manager>();
+        var hitParticles = Child("hit_particles", null, false);
+        manager.all_vehicles = Enumerable.Range(1, 8).Select(i => Car("all_vehicles" + i, manager.gameObject, hitParticles)).ToArray();
+        Wire(manager, "control_switch_sprites=3");
+        Hide(manager.pauseDialogue, manager.completeDialogue, manager.failedDialogue, manager.respawnDialogue,
+            manager.repositionDialogue, manager.loading_panel, manager.coins_icon);
+        Into(manager.respawnDialogue, manager.respawn_Button.transform, manager.watchVideo_Button.transform, manager.watch_video_text, manager.loading_text);
+        Into(manager.repositionDialogue, manager.loading_text_repo);
+        Into(manager.completeDialogue, manager.time_BonusText, manager.coins_icon.transform);
+        Into(manager.failedDialogue, manager.TimeOver_Text);
+        foreach (GameObject dialog in new[] { manager.respawnDialogue, manager.repositionDialogue })
+        {
+            GameObject fade = Child("fade_out", dialog);
+            fade.AddComponent<Image>();
+            fade.AddComponent<fade_out>();
+        }
+        manager.startPoint.position = new Vector3(0f, 1f, 0f);
+        new GameObject("StartCheckPoint").transform.position = manager.startPoint.position;
+        new GameObject("Timer").AddComponent<Timer>();
+        Child("timer_text", manager.gamePlayDialogue).AddComponent<Text>();
+        Trigger<finish_line>("Finish", new Vector3(0f, 1f, 500f));
+        Trigger<fall_trigger>("fall_zone", new Vector3(0f, -50f, 0f));
+    }
+
+    /// <summary>An inactive car prefab tagged Player, with a child collider tagged PlayerCollider.</summary>
+    static GameObject Car(string name, GameObject parent, GameObject hitParticles)
+    {
+        GameObject car = Child(name, parent, false);
+        car.tag = "Player";
+        car.AddComponent<Rigidbody>().mass = 1000f;
+        car.AddComponent<Collider>();
+        car.AddComponent<Animator>();
+        car.AddComponent<RCCCarControllerV2>();
+        car.AddComponent<RCCCarCameraConfig>();
+        var rays = car.AddComponent<CarRayControl>();
+        rays.car = car;
+        rays.hitParticlePrefab = hitParticles;
+        car.AddComponent<boost_effect>().boost_particles = Child("boost_particles", car, false);
+        GameObject body = Child("PlayerCollider", car);
+        body.tag = "PlayerCollider";
+        body.AddComponent<Collider>();
+        return car;
+    }
+
+    static T Trigger<T>(string name, Vector3 position) where T : Component
+    {
+        var go = new GameObject(name);
+        go.transform.position = position;
+        go.AddComponent<Collider>();
+        return go.AddComponent<T>();
     }
 }

@@ -1512,12 +1512,12 @@ public class Game_Manager : MonoBehaviour
 
         if (repositionDialogue)
         {
-            repositionDialogue.SetActive(true);
+            repositionDialogue.SetActive(false);
         }
 
         if (gamePlayDialogue)
         {
-            gamePlayDialogue.SetActive(false);
+            gamePlayDialogue.SetActive(true);
 
         }
 

@@ -31,6 +31,13 @@ static class Play
         Do("wait 1.1");
     }
 
+    /// <summary>A level scene past its intro: the car is out, its Animator gone and the timer counting.</summary>
+    public static void Level(string scene = "Level1")
+    {
+        Open(scene);
+        Do("wait 3.1");
+    }
+
     public static void Do(params string[] commands)
     {
         foreach (var command in commands) Host.Do(command);
@@ -47,5 +54,6 @@ static class Play
     public static GameObject Obj(string name) { return Host.Find(name); }
     public static bool On(string name) { return Obj(name).activeInHierarchy; }
     public static string Text(string name) { return Obj(name).GetComponent<Text>().text; }
+    public static Vector3 At(string name) { return Obj(name).transform.position; }
     public static bool Said(string text) { return Engine.Output.Any(line => line.Contains(text)); }
 }
