@@ -166,8 +166,57 @@ public static class Scenes
         new GameObject("StartCheckPoint").transform.position = manager.startPoint.position;
         new GameObject("Timer").AddComponent<Timer>();
         Child("timer_text", manager.gamePlayDialogue).AddComponent<Text>();
-        Trigger<finish_line>("Finish", new Vector3(0f, 1f, 500f));
-        Trigger<fall_trigger>("fall_zone", new Vector3(0f, -50f, 0f));
+        Placed<finish_line>("Finish", new Vector3(0f, 1f, 500f));
+        Placed<fall_trigger>("fall_zone", new Vector3(0f, -50f, 0f));
+        Props();
+    }
+
+    /// <summary>The level props, each wired to what it reads.</summary>
+    static void Props()
+    {
+        Wire(Placed<checkpoint>("checkpoint", new Vector3(0f, 1f, 100f)));
+        var reposition = Placed<checkpoint>("reposition_checkpoint", new Vector3(0f, 1f, 150f));
+        reposition.isReposition = true;
+        Wire(reposition);
+        var activator = Placed<environment_activator>("environment_activator", new Vector3(0f, 1f, 200f));
+        Wire(activator);
+        Hide(activator.upcoming_objects);
+        var bridge = Placed<jointStatus>("bridge", new Vector3(0f, 1f, 250f));
+        Wire(bridge, "BridgeRigidbody=2");
+        foreach (var plank in bridge.BridgeRigidbody)
+        {
+            plank.isKinematic = true;
+        }
+        var bridgeExit = Placed<jointStatus>("bridge_exit", new Vector3(0f, 1f, 270f));
+        bridgeExit.BridgeRigidbody = bridge.BridgeRigidbody;
+        bridgeExit.currentStatus = jointStatus.bridgeStatus.rigid;
+        var platforms = new GameObject("reset_rigid_positions").AddComponent<reset_rigid_positions>();
+        platforms.fall_objs = new[] { Platform("platform1", platforms, 300f), Platform("platform2", platforms, 310f) };
+        var truck = Placed<moveVehicleFWD>("truck", new Vector3(50f, 1f, 350f));
+        truck.gameObject.AddComponent<Rigidbody>().mass = 1000f;
+        Wire(truck);
+        Hide(truck.enable_obj);
+        Placed<Collider>("WorldBounds", new Vector3(-50f, 1f, 350f)).tag = "WorldBounds";
+        Placed<Collider>("wall", new Vector3(3f, 1f, 50f));
+        var scenery = new GameObject("scenery").AddComponent<MeshCombiner>();
+        foreach (var part in new[] { "rocks", "trees", "fence" })
+        {
+            Child(part, scenery.gameObject);
+        }
+    }
+
+    /// <summary>A frozen falling platform that knows its place.</summary>
+    static GameObject Platform(string name, Component parent, float z)
+    {
+        var platform = Placed<rigid_fall>(name, Vector3.zero);
+        platform.transform.parent = parent.transform;
+        platform.transform.localPosition = new Vector3(0f, 1f, z);
+        platform.y = 1f;
+        platform.z = z;
+        var body = platform.gameObject.AddComponent<Rigidbody>();
+        body.useGravity = false;
+        body.constraints = RigidbodyConstraints.FreezeAll;
+        return platform.gameObject;
     }
 
     /// <summary>An inactive car prefab tagged Player, with a child collider tagged PlayerCollider.</summary>
@@ -190,11 +239,12 @@ public static class Scenes
         return car;
     }
 
-    static T Trigger<T>(string name, Vector3 position) where T : Component
+    /// <summary>An object with a collider at that place, and the component T.</summary>
+    static T Placed<T>(string name, Vector3 position) where T : Component
     {
         var go = new GameObject(name);
         go.transform.position = position;
-        go.AddComponent<Collider>();
-        return go.AddComponent<T>();
+        var collider = go.AddComponent<Collider>();
+        return collider as T ?? go.AddComponent<T>();
     }
 }
