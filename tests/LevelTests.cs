@@ -37,12 +37,12 @@ public class LevelTests
     public void J22_TheTimerCountsDownPitchesUpAndRunsOutIntoFailure()
     {
         Open("Level1");
-        Timer.timer_instance.minutes = 0;
-        Timer.timer_instance.seconds = 43;
-        Do("wait 3.5");
-        Assert.Equal("00 : 42", Text("timer_text"));
+        Timer.timer_instance.minutes = 1;
+        Timer.timer_instance.seconds = 0;
+        Do("wait 3.2");
+        Assert.Equal("00 : 59", Text("timer_text"));
         Assert.Equal(1f, Obj("Main Camera").GetComponent<AudioSource>().pitch);
-        Do("wait 2.5");
+        Do("wait 20");
         Assert.Equal(1.3f, Obj("Main Camera").GetComponent<AudioSource>().pitch);
         Do("wait 41");
         Assert.Equal("Time Over!", Text("TimeOver_Text"));

@@ -7,9 +7,11 @@ using UnityEngine.UI;
 /// <summary>Drives the host as the program does: a reset engine, a scene, typed commands.</summary>
 static class Play
 {
+    public static readonly string PrefsFile = Path.Combine(Path.GetTempPath(), "game-tests.prefs");
+
     static Play()
     {
-        Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", Path.Combine(Path.GetTempPath(), "game-tests.prefs"));
+        Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", PrefsFile);
     }
 
     /// <summary>Resets the engine and PlayerPrefs, lets the test seed prefs, then loads the scene and runs a frame.</summary>
