@@ -38,16 +38,13 @@ namespace UnityEngine
         static GameObject Clone(GameObject original, Vector3 position, Quaternion rotation)
         {
             var map = new Dictionary<Object, Object>();
-            bool building = Engine.building;
-            Engine.building = true;
             GameObject copy = CopyTree(original, null, map);
-            Engine.building = building;
             copy.name = original.name + "(Clone)";
             copy.transform.position = position;
             copy.transform.rotation = rotation;
             foreach (var pair in map)
                 if (pair.Key is Component c && !(c is Transform)) CopyFields(c, (Component)pair.Value, map);
-            if (!building && copy.activeInHierarchy) Engine.Activate(copy);
+            if (!Engine.building && copy.activeInHierarchy) Engine.Activate(copy);
             return copy;
         }
 
@@ -93,7 +90,6 @@ namespace UnityEngine
     public class GameObject : Object
     {
         public string tag = "Untagged";
-        internal bool activeSelf_ = true;
         internal readonly List<Component> components = new List<Component>();
 
         public GameObject(string name = "New Game Object")
@@ -105,17 +101,17 @@ namespace UnityEngine
 
         public Transform transform { get { return (Transform)components[0]; } }
         public GameObject gameObject { get { return this; } }
-        public bool activeSelf { get { return activeSelf_; } internal set { activeSelf_ = value; } }
+        public bool activeSelf { get; internal set; } = true;
         public bool activeInHierarchy
         {
-            get { return activeSelf_ && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
+            get { return activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
         }
 
         public void SetActive(bool value)
         {
-            if (activeSelf_ == value) return;
+            if (activeSelf == value) return;
             bool was = activeInHierarchy;
-            activeSelf_ = value;
+            activeSelf = value;
             if (!Engine.building && was != activeInHierarchy) Engine.Propagate(this, value);
         }
 
