@@ -204,8 +204,6 @@ namespace UnityEngine
             if (mb && mb.isEnabled && mb.gameObject.activeInHierarchy) Send(mb, "OnEnable");
         }
 
-        internal static void Activate(GameObject go) { Propagate(go, true); }
-
         /// <summary>Awake and OnEnable, or OnDisable, down an object whose active state changed.</summary>
         internal static void Propagate(GameObject go, bool on)
         {

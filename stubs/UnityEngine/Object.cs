@@ -44,7 +44,7 @@ namespace UnityEngine
             copy.transform.rotation = rotation;
             foreach (var pair in map)
                 if (pair.Key is Component c && !(c is Transform)) CopyFields(c, (Component)pair.Value, map);
-            if (!Engine.building && copy.activeInHierarchy) Engine.Activate(copy);
+            if (!Engine.building && copy.activeInHierarchy) Engine.Propagate(copy, true);
             return copy;
         }
 
