@@ -123,7 +123,7 @@ public static class Host
 
     static void Inspect(GameObject go)
     {
-        Engine.Print(go.name + " at " + go.transform.position + ", tag " + go.tag
+        Engine.Print(go.name + " at " + go.transform.position + ", scale " + go.transform.localScale + ", tag " + go.tag
             + (go.activeInHierarchy ? ", active" : go.activeSelf ? ", inactive parent" : ", inactive"));
         foreach (var c in go.GetComponents<Component>())
         {

@@ -147,7 +147,7 @@ public static class Scenes
     {
         Common("level_music");
         var manager = new GameObject("Game_Manager").AddComponent<Game_Manager>();
-        var hitParticles = Child("hit_particles", null, false);
+        var hitParticles = Child("hit_particles", null);
         manager.all_vehicles = Enumerable.Range(1, 8).Select(i => Car("all_vehicles" + i, manager.gameObject, hitParticles)).ToArray();
         Wire(manager, "control_switch_sprites=3");
         Hide(manager.pauseDialogue, manager.completeDialogue, manager.failedDialogue, manager.respawnDialogue,

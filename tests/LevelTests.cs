@@ -207,6 +207,6 @@ public class LevelTests
         Assert.True(On("button_bg_image"));
         Do("tap Game_Manager.switch_Camera", "tap Game_Manager.fbShare");
         Assert.True(Said("camera view cockpit"));
-        Assert.True(Said("[url] https://www.facebook.com/sharer/sharer.php?u="));
+        Assert.True(Said("[url] https://www.facebook.com/sharer/sharer.php?u=https://play.google.com/store/apps/developer?id=Sample+Studio"));
     }
 }

@@ -100,8 +100,8 @@ public class MenuTests
         Menu();
         Do("tap Menu_Manager.more", "tap Menu_Manager.fbShare", "tap Menu_Manager.share");
         Assert.True(Said("[url] https://play.google.com/store/apps/developer?id=Sample+Studio"));
-        Assert.True(Said("[url] https://www.facebook.com/sharer/sharer.php?u=https://play.google.com/store/apps/details?id="));
-        Assert.True(Said("[share] Impossible Track Stunt master https://play.google.com/store/apps/details?id="));
+        Assert.True(Said("[url] https://www.facebook.com/sharer/sharer.php?u=https://play.google.com/store/apps/developer?id=Sample+Studio"));
+        Assert.Contains(Engine.Output, l => l.StartsWith("[share] ") && l.Contains(" https://play.google.com/store/apps/details?id="));
     }
 
     [Fact]

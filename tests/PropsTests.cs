@@ -74,6 +74,7 @@ public class PropsTests
         Level();
         Do("hit player wall", "hit player wall");
         Assert.Single(Engine.Objects, o => o.name == "hit_particles(Clone)");
+        Assert.True(On("hit_particles(Clone)"));
         Do("wait 0.6", "hit player Finish", "hit player wall");
         Assert.Single(Engine.Objects, o => o.name == "hit_particles(Clone)");
         Do("wait 0.6", "hit player wall");
