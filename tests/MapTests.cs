@@ -14,7 +14,7 @@ public class MapTests
         Assert.True(On("locked_level3"));
         data_utility.instance.Unlock_Nextlevel("Level2");
         Do("tap Level_Screen.move_screen");
-        Assert.Equal("(187, 122, 48.8)", Obj("levelScreen_Camera").transform.position.ToString());
+        Assert.Equal("(187, 122, 48.8)", At("levelScreen_Camera").ToString());
         Assert.True(On("glowing_images3"));
         Assert.False(On("glowing_images1"));
     }
@@ -77,7 +77,7 @@ public class MapTests
         Assert.False(On("menu"));
         Assert.True(On("level_bg"));
         Assert.Equal("00:02:00", Text("time_val"));
-        Assert.Equal("(163, 147, 48.8)", Obj("levelScreen_Camera").transform.position.ToString());
+        Assert.Equal("(163, 147, 48.8)", At("levelScreen_Camera").ToString());
     }
 
     [Fact]
@@ -97,9 +97,9 @@ public class MapTests
     {
         Menu();
         Do("tap Menu_Manager.play", "mouse down 640 360", "mouse drag 960 360");
-        float x = Obj("levelScreen_Camera").transform.position.x;
+        float x = At("levelScreen_Camera").x;
         Assert.Equal(1f, x, 3);
         Do("mouse up 960 360", "frames 5");
-        Assert.Equal(x, Obj("levelScreen_Camera").transform.position.x);
+        Assert.Equal(x, At("levelScreen_Camera").x);
     }
 }

@@ -34,13 +34,13 @@ public class StoreTests
         Assert.Equal("1", Text("vehicle_price"));
         Assert.True(On("vehicle_price_bg"));
         Assert.True(On("previous"));
-        Assert.Equal(10f, Obj("Main Camera").transform.position.x);
+        Assert.Equal(10f, At("Main Camera").x);
         for (int i = 0; i < 6; i++) Do("tap Store_Manager.next_button");
         Assert.False(On("next"));
         Do("tap Store_Manager.previous_button", "frames 1");
         Assert.True(On("next"));
         Assert.Equal(0.85f, Value("speed_slider"));
-        Assert.Equal(60f, Obj("Main Camera").transform.position.x);
+        Assert.Equal(60f, At("Main Camera").x);
     }
 
     [Fact]
