@@ -67,9 +67,7 @@ namespace UnityEngine
         {
             string scene = pendingScene;
             pendingScene = null;
-            foreach (var go in objects.ToList()) Kill(go);
-            objects.Clear();
-            doomed.Clear();
+            ClearScene();
             sceneIndex = scenes.FindIndex(s => s.Equals(scene, StringComparison.OrdinalIgnoreCase));
             sceneName = scenes[sceneIndex];
             levelStart = now;
@@ -164,11 +162,9 @@ namespace UnityEngine
         /// <summary>Clears the scene, time, input, output and PlayerPrefs; builders are registered again.</summary>
         public static void Reset()
         {
-            foreach (var go in objects.ToList()) Kill(go);
-            objects.Clear();
+            ClearScene();
             scenes.Clear();
             builders.Clear();
-            doomed.Clear();
             Output.Clear();
             pendingScene = null;
             now = levelStart = fixedTime = 0;
@@ -269,6 +265,13 @@ namespace UnityEngine
                 c.destroyed = true;
             }
             else obj.destroyed = true;
+        }
+
+        static void ClearScene()
+        {
+            foreach (var go in objects.ToList()) Kill(go);
+            objects.Clear();
+            doomed.Clear();
         }
 
         static void Kill(GameObject go)
