@@ -96,10 +96,12 @@ public class PlaySound : MonoBehaviour
         }
         else
         {
-            // Unlike the play loop, this does not skip empty entries in the array.
             for (int k = 0; k < this.awakeAudioSources.Length; k++)
             {
-                this.awakeAudioSources[k].Pause();
+                if (this.awakeAudioSources[k])
+                {
+                    this.awakeAudioSources[k].Pause();
+                }
             }
         }
     }
@@ -120,7 +122,10 @@ public class PlaySound : MonoBehaviour
         {
             for (int k = 0; k < this.awakeSoundSources.Length; k++)
             {
-                this.awakeSoundSources[k].Pause();
+                if (this.awakeSoundSources[k])
+                {
+                    this.awakeSoundSources[k].Pause();
+                }
             }
         }
     }
@@ -134,7 +139,10 @@ public class PlaySound : MonoBehaviour
     {
         for (int k = 0; k < this.awakeAudioSources.Length; k++)
         {
-            this.awakeAudioSources[k].Pause();
+            if (this.awakeAudioSources[k])
+            {
+                this.awakeAudioSources[k].Pause();
+            }
         }
     }
 

@@ -40,4 +40,23 @@ public class AudioTests
         Assert.Equal(1, PlayerPrefs.GetInt("music"));
         Assert.Equal(1, AudioSetting.background);
     }
+
+    [Fact]
+    public void MutedSourcesSkipEmptySlotsSoStartStillSetsUpTheBoostSound()
+    {
+        Engine.Reset();
+        Engine.Register("Test", () =>
+        {
+            var sound = new GameObject("PlaySound").AddComponent<PlaySound>();
+            sound.gameObject.AddComponent<AudioSource>();
+            sound.awakeAudioSources = new[] { null, new GameObject("music").AddComponent<AudioSource>() };
+            sound.awakeSoundSources = new[] { null, new GameObject("ambience").AddComponent<AudioSource>() };
+        });
+        PlayerPrefs.SetInt("music", 0);
+        PlayerPrefs.SetInt("sound", 0);
+        Engine.Load("Test");
+        Do("frames 1", "tap PlaySound.PauseBgMusic", "tap PlaySound.off_boost_sound");
+        Assert.False(Said("Exception"));
+        Assert.Equal(0f, Obj("PlaySound").GetComponent<AudioSource>().volume);
+    }
 }
