@@ -119,8 +119,9 @@ public class Level_Screen : MonoBehaviour
 			}
 			current_Level = Game_Manager.next_level;
 			Show_LevelSpecification();
-			// Throws if no active object is named after the next level.
-			GameObject.Find(Game_Manager.next_level).SetActive(true);
+			// The level parent is looked up in _levels, which holds it even while it is inactive;
+			// throws if none is named after the next level.
+			System.Array.Find(_levels, level => level.name == Game_Manager.next_level).SetActive(true);
 			move_screen();
 		}
 		else

@@ -72,7 +72,9 @@ public class MapTests
         Game_Manager.isLevelShow = true;
         Game_Manager.isLoadingADShow = true;
         Open("Menu");
+        Obj("Level2").SetActive(false);
         Do("wait 0.2");
+        Assert.True(On("Level2"));
         Assert.True(On("levelsDialogue"));
         Assert.False(On("menu"));
         Assert.True(On("level_bg"));
