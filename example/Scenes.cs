@@ -113,7 +113,10 @@ public static class Scenes
         var menu = new GameObject("Menu_Manager").AddComponent<Menu_Manager>();
         var map = new GameObject("Level_Screen").AddComponent<Level_Screen>();
         GameObject levelCamera = Child("levelScreen_Camera", null, false);
-        levelCamera.AddComponent<MoveCamera>();
+        var pan = levelCamera.AddComponent<MoveCamera>();
+        // The map's bounds span Level_Screen's camera spots; the camera starts at Level1's.
+        pan.x_min = 163f; pan.x_max = 426f; pan.y_min = 102f; pan.y_max = 230f;
+        levelCamera.transform.position = new Vector3(163f, 167f, 48.8f);
         menu.levelCamera = levelCamera;
         map.levelScreen_Camera = levelCamera.transform;
         Wire(menu, "control_selectors=3");

@@ -58,6 +58,8 @@ public class MoveCamera : MonoBehaviour {
 			// Space.Self moves the camera along its own axes, so a rotated camera pans in its own
 			// plane.
 			transform.Translate(move, Space.Self);
+			// The camera is kept between x_min and x_max, and between y_min and y_max.
+			transform.position = new Vector3(Mathf.Clamp(transform.position.x, x_min, x_max), Mathf.Clamp(transform.position.y, y_min, y_max), transform.position.z);
 
 		}
 

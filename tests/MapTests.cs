@@ -100,8 +100,10 @@ public class MapTests
         Menu();
         Do("tap Menu_Manager.play", "mouse down 640 360", "mouse drag 960 360");
         float x = At("levelScreen_Camera").x;
-        Assert.Equal(1f, x, 3);
+        Assert.Equal(164f, x, 3);
         Do("mouse up 960 360", "frames 5");
         Assert.Equal(x, At("levelScreen_Camera").x);
+        Do("mouse down 640 360", "mouse drag 0 360", "frames 10");
+        Assert.Equal(163f, At("levelScreen_Camera").x);
     }
 }

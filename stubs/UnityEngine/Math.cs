@@ -1,4 +1,4 @@
-// Stand-in for Unity's Vector3 and Quaternion: the operators and helpers the scripts and the host use.
+// Stand-in for Unity's Vector3, Mathf and Quaternion: the operators and helpers the scripts and the host use.
 using System;
 using System.Globalization;
 
@@ -30,6 +30,14 @@ namespace UnityEngine
         public override string ToString()
         {
             return string.Format(CultureInfo.InvariantCulture, "({0:0.##}, {1:0.##}, {2:0.##})", x, y, z);
+        }
+    }
+
+    public static class Mathf
+    {
+        public static float Clamp(float value, float min, float max)
+        {
+            return value < min ? min : value > max ? max : value;
         }
     }
 
