@@ -11,13 +11,11 @@ public class jointStatus : MonoBehaviour
     public bridgeStatus currentStatus;
     void OnTriggerEnter(Collider col)
     {
-        // The other object's tag is used as the regex pattern and matched against
-        // "PlayerCollider", so any tag that matches within that text, not only an exact tag,
-        // counts.
-        Regex webNameRegex = new Regex(col.gameObject.tag);
+        // Only the exact tag "PlayerCollider" counts.
+        Regex webNameRegex = new Regex("^PlayerCollider$");
 
-        // Match the pattern against the string.
-        if (webNameRegex.IsMatch("PlayerCollider"))
+        // Match the other object's tag against the pattern.
+        if (webNameRegex.IsMatch(col.gameObject.tag))
         {
             // Only the first rigidbody is checked; an empty array throws here.
             if (BridgeRigidbody[0].isKinematic && currentStatus == bridgeStatus.kinematic)
