@@ -33,7 +33,7 @@ public class CarRayControl : MonoBehaviour
 			foreach (ContactPoint hitEvent in info.contacts) {
 
 				// One particle per contact point, each destroyed after 2 s.
-				var collisionParticle = Instantiate (hitParticlePrefab, hitEvent.point, Quaternion.identity) as GameObject;
+				var collisionParticle = Instantiate (hitParticlePrefab, hitEvent.point, Quaternion.identity);
 
 				Destroy (collisionParticle, 2f);
 			}

@@ -239,7 +239,7 @@ public class Game_Manager : MonoBehaviour
         // falls back to a scene object tagged Player, which then skips control setup and tuning.
         if (all_vehicles[Store_Manager.current_vehicle_no])
         {
-            current_car = Instantiate(all_vehicles[Store_Manager.current_vehicle_no], startPoint.position, startPoint.rotation)as GameObject;
+            current_car = Instantiate(all_vehicles[Store_Manager.current_vehicle_no], startPoint.position, startPoint.rotation);
 
             switch_control();
             SetVehicleSpecs();
@@ -1029,7 +1029,7 @@ public class Game_Manager : MonoBehaviour
 
     public void fbShare()
     {
-        Application.OpenURL("" + GameConstant.facebookLink);
+        Application.OpenURL(GameConstant.facebookLink);
     }
 
 
