@@ -782,11 +782,9 @@ public class Game_Manager : MonoBehaviour
     {
         isLoadingADShow = true;
 
-        string pre_level = Application.loadedLevelName;
-
         if (data_utility.instance != null)
         {
-            data_utility.instance.Unlock_Nextlevel(pre_level);
+            data_utility.instance.Unlock_Nextlevel(Application.loadedLevelName);
         }
         gamePlayDialogue.SetActive(false);
         completeDialogue.SetActive(true);
@@ -851,8 +849,6 @@ public class Game_Manager : MonoBehaviour
     /// </summary>
     void Reward_TimeBonus()
     {
-        // cur_min is not read again; only the total seconds feed the ratio.
-        float cur_min = Timer.timer_instance.minutes;
         float cur_Sec = (Timer.timer_instance.minutes * 60) + Timer.timer_instance.seconds;
 
         // A zero start time makes the division give infinity or NaN. Both fail the two
@@ -1131,18 +1127,7 @@ public class Game_Manager : MonoBehaviour
 
     public bool isReposition_dialogue()
     {
-        bool isReposition;
-
-        if (repositionDialogue.activeInHierarchy)
-        {
-            isReposition = true;
-        }
-        else
-        {
-            isReposition = false;
-        }
-
-        return isReposition;
+        return repositionDialogue.activeInHierarchy;
     }
 
     /// <summary>

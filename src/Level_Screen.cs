@@ -136,17 +136,8 @@ public class Level_Screen : MonoBehaviour
 
 	bool isLevelSlide()
 	{
-		bool isDone;
-		if (Game_Manager.next_level == "Level5" || Game_Manager.next_level == "Level6"
-			|| Game_Manager.next_level == "Level7" || Game_Manager.next_level == "Level8")
-		{
-			isDone = true;
-		}
-		else
-		{
-			isDone = false;
-		}
-		return isDone;
+		return Game_Manager.next_level == "Level5" || Game_Manager.next_level == "Level6"
+			|| Game_Manager.next_level == "Level7" || Game_Manager.next_level == "Level8";
 	}
 
 	void hide_text()
