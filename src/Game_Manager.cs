@@ -274,7 +274,7 @@ public class Game_Manager : MonoBehaviour
         // matches every literal that contains its name. For example, scene "Level1" also matches
         // "Level10" through "Level13". Earlier branches therefore win, and the branch order below
         // must keep shorter names first.
-        Regex regex_level1 = new Regex(Application.loadedLevelName);
+        Regex level_regex = new Regex(Application.loadedLevelName);
 
         // Each bike index gets engine torque, top speed, minimum and maximum engine RPM and brake
         // force for the current scene. Indices with no case keep their prefab values.
@@ -284,17 +284,17 @@ public class Game_Manager : MonoBehaviour
                 {
                     // A "Level12" scene does not match the "Level1" literal, because the input is
                     // shorter than the pattern, so it falls through to its own branch.
-                    if (regex_level1.IsMatch("Level1")
-                        || regex_level1.IsMatch("Level2"))
+                    if (level_regex.IsMatch("Level1")
+                        || level_regex.IsMatch("Level2"))
                     {
                         setSepces(bike_rcc, 2500, 110, 1000, 8000, 3000);
                     }
-                    else if (regex_level1.IsMatch("Level3"))
+                    else if (level_regex.IsMatch("Level3"))
                     {
                         setSepces(bike_rcc, 1000, 70, 1000, 6000, 2000);
                     }
-                    else if (regex_level1.IsMatch("Level12")
-                        || regex_level1.IsMatch("Level13"))
+                    else if (level_regex.IsMatch("Level12")
+                        || level_regex.IsMatch("Level13"))
                     {
                         setSepces(bike_rcc, 600, 40, 1000, 4000, 1000);
                         // Only the Level12 and Level13 branches change mass. Every other level
@@ -310,22 +310,22 @@ public class Game_Manager : MonoBehaviour
                 }
             case 1:
                 {
-                    if (regex_level1.IsMatch("Level1")
-                        || regex_level1.IsMatch("Level2")
-                        || regex_level1.IsMatch("Level3"))
+                    if (level_regex.IsMatch("Level1")
+                        || level_regex.IsMatch("Level2")
+                        || level_regex.IsMatch("Level3"))
                     {
                         setSepces(bike_rcc, 2500, 115, 1000, 8000, 4000);
                     }
-                    else if (regex_level1.IsMatch("Level4"))
+                    else if (level_regex.IsMatch("Level4"))
                     {
                         setSepces(bike_rcc, 1200, 80, 1000, 6000, 2000);
                     }
-                    else if (regex_level1.IsMatch("Level5"))
+                    else if (level_regex.IsMatch("Level5"))
                     {
                         setSepces(bike_rcc, 700, 40, 1000, 6000, 2000);
                     }
-                    else if (regex_level1.IsMatch("Level12")
-                        || regex_level1.IsMatch("Level13"))
+                    else if (level_regex.IsMatch("Level12")
+                        || level_regex.IsMatch("Level13"))
                     {
                         setSepces(bike_rcc, 600, 40, 1000, 5000, 1000);
                         SetVehicleMass(650);
@@ -339,26 +339,26 @@ public class Game_Manager : MonoBehaviour
                 }
             case 2:
                 {
-                    if (regex_level1.IsMatch("Level1")
-                        || regex_level1.IsMatch("Level2")
-                        || regex_level1.IsMatch("Level3"))
+                    if (level_regex.IsMatch("Level1")
+                        || level_regex.IsMatch("Level2")
+                        || level_regex.IsMatch("Level3"))
                     {
                         setSepces(bike_rcc, 2500, 120, 1000, 8000, 4000);
                     }
-                    else if (regex_level1.IsMatch("Level4"))
+                    else if (level_regex.IsMatch("Level4"))
                     {
                         setSepces(bike_rcc, 2500, 120, 1000, 8000, 4000);
                     }
-                    else if (regex_level1.IsMatch("Level5"))
+                    else if (level_regex.IsMatch("Level5"))
                     {
                         setSepces(bike_rcc, 1800, 90, 1000, 8000, 4000);
                     }
-                    else if (regex_level1.IsMatch("Level6"))
+                    else if (level_regex.IsMatch("Level6"))
                     {
                         setSepces(bike_rcc, 700, 70, 1000, 7000, 2000);
                     }
-                    else if (regex_level1.IsMatch("Level12")
-                        || regex_level1.IsMatch("Level13"))
+                    else if (level_regex.IsMatch("Level12")
+                        || level_regex.IsMatch("Level13"))
                     {
                         setSepces(bike_rcc, 600, 40, 1000, 5500, 1000);
                         SetVehicleMass(700);
@@ -373,23 +373,23 @@ public class Game_Manager : MonoBehaviour
                 }
             case 3:
                 {
-                    if (regex_level1.IsMatch("Level1")
-                        || regex_level1.IsMatch("Level2")
-                        || regex_level1.IsMatch("Level3")
-                        || regex_level1.IsMatch("Level4")
-                        || regex_level1.IsMatch("Level5"))
+                    if (level_regex.IsMatch("Level1")
+                        || level_regex.IsMatch("Level2")
+                        || level_regex.IsMatch("Level3")
+                        || level_regex.IsMatch("Level4")
+                        || level_regex.IsMatch("Level5"))
                     {
                         setSepces(bike_rcc, 2500, 125, 1000, 8000, 5000);
                     }
-                    else if (regex_level1.IsMatch("Level6"))
+                    else if (level_regex.IsMatch("Level6"))
                     {
                         setSepces(bike_rcc, 1600, 100, 1200, 7500, 4500);
                     }
-                    else if (regex_level1.IsMatch("Level7"))
+                    else if (level_regex.IsMatch("Level7"))
                     {
                         setSepces(bike_rcc, 1000, 80, 1200, 7000, 2000);
                     }
-                    else if (regex_level1.IsMatch("Level12") || regex_level1.IsMatch("Level13"))
+                    else if (level_regex.IsMatch("Level12") || level_regex.IsMatch("Level13"))
                     {
                         setSepces(bike_rcc, 700, 50, 1000, 6000, 1000);
                         SetVehicleMass(750);
@@ -404,25 +404,25 @@ public class Game_Manager : MonoBehaviour
                 }
             case 4:
                 {
-                    if (regex_level1.IsMatch("Level1")
-                        || regex_level1.IsMatch("Level2")
-                        || regex_level1.IsMatch("Level3")
-                        || regex_level1.IsMatch("Level4")
-                        || regex_level1.IsMatch("Level5")
-                        || regex_level1.IsMatch("Level6")
-                        || regex_level1.IsMatch("Level7"))
+                    if (level_regex.IsMatch("Level1")
+                        || level_regex.IsMatch("Level2")
+                        || level_regex.IsMatch("Level3")
+                        || level_regex.IsMatch("Level4")
+                        || level_regex.IsMatch("Level5")
+                        || level_regex.IsMatch("Level6")
+                        || level_regex.IsMatch("Level7"))
                     {
                         setSepces(bike_rcc, 2500, 180, 1000, 8000, 5000);
                     }
-                    else if (regex_level1.IsMatch("Level8"))
+                    else if (level_regex.IsMatch("Level8"))
                     {
                         setSepces(bike_rcc, 2500, 170, 1000, 8000, 4000);
                     }
-                    else if (regex_level1.IsMatch("Level9"))
+                    else if (level_regex.IsMatch("Level9"))
                     {
                         setSepces(bike_rcc, 2500, 160, 1000, 7000, 3000);
                     }
-                    else if (regex_level1.IsMatch("Level12") || regex_level1.IsMatch("Level13"))
+                    else if (level_regex.IsMatch("Level12") || level_regex.IsMatch("Level13"))
                     {
                         setSepces(bike_rcc, 1000, 90, 1000, 5500, 1500);
                         SetVehicleMass(800);
@@ -437,33 +437,33 @@ public class Game_Manager : MonoBehaviour
                 }
             case 5:
                 {
-                    if (regex_level1.IsMatch("Level1")
-                        || regex_level1.IsMatch("Level2")
-                        || regex_level1.IsMatch("Level3")
-                        || regex_level1.IsMatch("Level4")
-                        || regex_level1.IsMatch("Level5")
-                        || regex_level1.IsMatch("Level6")
-                        || regex_level1.IsMatch("Level7"))
+                    if (level_regex.IsMatch("Level1")
+                        || level_regex.IsMatch("Level2")
+                        || level_regex.IsMatch("Level3")
+                        || level_regex.IsMatch("Level4")
+                        || level_regex.IsMatch("Level5")
+                        || level_regex.IsMatch("Level6")
+                        || level_regex.IsMatch("Level7"))
                     {
                         setSepces(bike_rcc, 2600, 180, 1200, 8000, 5000);
                     }
-                    else if (regex_level1.IsMatch("Level8"))
+                    else if (level_regex.IsMatch("Level8"))
                     {
                         setSepces(bike_rcc, 2600, 180, 1200, 8000, 5000);
                     }
-                    else if (regex_level1.IsMatch("Level9"))
+                    else if (level_regex.IsMatch("Level9"))
                     {
                         setSepces(bike_rcc, 2600, 180, 1200, 8000, 5000);
                     }
-                    else if (regex_level1.IsMatch("Level10"))
+                    else if (level_regex.IsMatch("Level10"))
                     {
                         setSepces(bike_rcc, 2600, 180, 1200, 8000, 5000);
                     }
-                    else if (regex_level1.IsMatch("Level11"))
+                    else if (level_regex.IsMatch("Level11"))
                     {
                         setSepces(bike_rcc, 2600, 170, 1200, 8000, 4000);
                     }
-                    else if (regex_level1.IsMatch("Level12") || regex_level1.IsMatch("Level13"))
+                    else if (level_regex.IsMatch("Level12") || level_regex.IsMatch("Level13"))
                     {
                         setSepces(bike_rcc, 1600, 110, 1200, 6000, 3000);
                         SetVehicleMass(900);
@@ -478,7 +478,7 @@ public class Game_Manager : MonoBehaviour
                 }
             case 6:
                 {
-                    if (regex_level1.IsMatch("Level12") || regex_level1.IsMatch("Level13"))
+                    if (level_regex.IsMatch("Level12") || level_regex.IsMatch("Level13"))
                     {
                         setSepces(bike_rcc, 1800, 130, 1300, 7500, 4500);
                         SetVehicleMass(1000);
@@ -492,7 +492,7 @@ public class Game_Manager : MonoBehaviour
                 }
             case 7:
                 {
-                    if (regex_level1.IsMatch("Level12") || regex_level1.IsMatch("Level13"))
+                    if (level_regex.IsMatch("Level12") || level_regex.IsMatch("Level13"))
                     {
                         setSepces(bike_rcc, 1800, 150, 1400, 8000, 5000);
                         SetVehicleMass(1000);
