@@ -287,23 +287,23 @@ public class Game_Manager : MonoBehaviour
                     if (level_regex.IsMatch("Level1")
                         || level_regex.IsMatch("Level2"))
                     {
-                        setSepces(bike_rcc, 2500, 110, 1000, 8000, 3000);
+                        setSpecs(bike_rcc, 2500, 110, 1000, 8000, 3000);
                     }
                     else if (level_regex.IsMatch("Level3"))
                     {
-                        setSepces(bike_rcc, 1000, 70, 1000, 6000, 2000);
+                        setSpecs(bike_rcc, 1000, 70, 1000, 6000, 2000);
                     }
                     else if (level_regex.IsMatch("Level12")
                         || level_regex.IsMatch("Level13"))
                     {
-                        setSepces(bike_rcc, 600, 40, 1000, 4000, 1000);
+                        setSpecs(bike_rcc, 600, 40, 1000, 4000, 1000);
                         // Only the Level12 and Level13 branches change mass. Every other level
                         // keeps the prefab Rigidbody mass.
                         SetVehicleMass(600);
                     }
                     else
                     {
-                        setSepces(bike_rcc, 600, 40, 1000, 6000, 1000);
+                        setSpecs(bike_rcc, 600, 40, 1000, 6000, 1000);
                     }
 
                     break;
@@ -314,25 +314,25 @@ public class Game_Manager : MonoBehaviour
                         || level_regex.IsMatch("Level2")
                         || level_regex.IsMatch("Level3"))
                     {
-                        setSepces(bike_rcc, 2500, 115, 1000, 8000, 4000);
+                        setSpecs(bike_rcc, 2500, 115, 1000, 8000, 4000);
                     }
                     else if (level_regex.IsMatch("Level4"))
                     {
-                        setSepces(bike_rcc, 1200, 80, 1000, 6000, 2000);
+                        setSpecs(bike_rcc, 1200, 80, 1000, 6000, 2000);
                     }
                     else if (level_regex.IsMatch("Level5"))
                     {
-                        setSepces(bike_rcc, 700, 40, 1000, 6000, 2000);
+                        setSpecs(bike_rcc, 700, 40, 1000, 6000, 2000);
                     }
                     else if (level_regex.IsMatch("Level12")
                         || level_regex.IsMatch("Level13"))
                     {
-                        setSepces(bike_rcc, 600, 40, 1000, 5000, 1000);
+                        setSpecs(bike_rcc, 600, 40, 1000, 5000, 1000);
                         SetVehicleMass(650);
                     }
                     else
                     {
-                        setSepces(bike_rcc, 600, 40, 1000, 6000, 1000);
+                        setSpecs(bike_rcc, 600, 40, 1000, 6000, 1000);
                     }
 
                     break;
@@ -343,29 +343,29 @@ public class Game_Manager : MonoBehaviour
                         || level_regex.IsMatch("Level2")
                         || level_regex.IsMatch("Level3"))
                     {
-                        setSepces(bike_rcc, 2500, 120, 1000, 8000, 4000);
+                        setSpecs(bike_rcc, 2500, 120, 1000, 8000, 4000);
                     }
                     else if (level_regex.IsMatch("Level4"))
                     {
-                        setSepces(bike_rcc, 2500, 120, 1000, 8000, 4000);
+                        setSpecs(bike_rcc, 2500, 120, 1000, 8000, 4000);
                     }
                     else if (level_regex.IsMatch("Level5"))
                     {
-                        setSepces(bike_rcc, 1800, 90, 1000, 8000, 4000);
+                        setSpecs(bike_rcc, 1800, 90, 1000, 8000, 4000);
                     }
                     else if (level_regex.IsMatch("Level6"))
                     {
-                        setSepces(bike_rcc, 700, 70, 1000, 7000, 2000);
+                        setSpecs(bike_rcc, 700, 70, 1000, 7000, 2000);
                     }
                     else if (level_regex.IsMatch("Level12")
                         || level_regex.IsMatch("Level13"))
                     {
-                        setSepces(bike_rcc, 600, 40, 1000, 5500, 1000);
+                        setSpecs(bike_rcc, 600, 40, 1000, 5500, 1000);
                         SetVehicleMass(700);
                     }
                     else
                     {
-                        setSepces(bike_rcc, 600, 40, 1000, 6000, 1000);
+                        setSpecs(bike_rcc, 600, 40, 1000, 6000, 1000);
                     }
 
 
@@ -379,24 +379,24 @@ public class Game_Manager : MonoBehaviour
                         || level_regex.IsMatch("Level4")
                         || level_regex.IsMatch("Level5"))
                     {
-                        setSepces(bike_rcc, 2500, 125, 1000, 8000, 5000);
+                        setSpecs(bike_rcc, 2500, 125, 1000, 8000, 5000);
                     }
                     else if (level_regex.IsMatch("Level6"))
                     {
-                        setSepces(bike_rcc, 1600, 100, 1200, 7500, 4500);
+                        setSpecs(bike_rcc, 1600, 100, 1200, 7500, 4500);
                     }
                     else if (level_regex.IsMatch("Level7"))
                     {
-                        setSepces(bike_rcc, 1000, 80, 1200, 7000, 2000);
+                        setSpecs(bike_rcc, 1000, 80, 1200, 7000, 2000);
                     }
                     else if (level_regex.IsMatch("Level12") || level_regex.IsMatch("Level13"))
                     {
-                        setSepces(bike_rcc, 700, 50, 1000, 6000, 1000);
+                        setSpecs(bike_rcc, 700, 50, 1000, 6000, 1000);
                         SetVehicleMass(750);
                     }
                     else
                     {
-                        setSepces(bike_rcc, 800, 60, 1000, 6000, 1000);
+                        setSpecs(bike_rcc, 800, 60, 1000, 6000, 1000);
                     }
 
 
@@ -412,24 +412,24 @@ public class Game_Manager : MonoBehaviour
                         || level_regex.IsMatch("Level6")
                         || level_regex.IsMatch("Level7"))
                     {
-                        setSepces(bike_rcc, 2500, 180, 1000, 8000, 5000);
+                        setSpecs(bike_rcc, 2500, 180, 1000, 8000, 5000);
                     }
                     else if (level_regex.IsMatch("Level8"))
                     {
-                        setSepces(bike_rcc, 2500, 170, 1000, 8000, 4000);
+                        setSpecs(bike_rcc, 2500, 170, 1000, 8000, 4000);
                     }
                     else if (level_regex.IsMatch("Level9"))
                     {
-                        setSepces(bike_rcc, 2500, 160, 1000, 7000, 3000);
+                        setSpecs(bike_rcc, 2500, 160, 1000, 7000, 3000);
                     }
                     else if (level_regex.IsMatch("Level12") || level_regex.IsMatch("Level13"))
                     {
-                        setSepces(bike_rcc, 1000, 90, 1000, 5500, 1500);
+                        setSpecs(bike_rcc, 1000, 90, 1000, 5500, 1500);
                         SetVehicleMass(800);
                     }
                     else
                     {
-                        setSepces(bike_rcc, 2500, 160, 1000, 7000, 3000);
+                        setSpecs(bike_rcc, 2500, 160, 1000, 7000, 3000);
                     }
 
 
@@ -445,32 +445,32 @@ public class Game_Manager : MonoBehaviour
                         || level_regex.IsMatch("Level6")
                         || level_regex.IsMatch("Level7"))
                     {
-                        setSepces(bike_rcc, 2600, 180, 1200, 8000, 5000);
+                        setSpecs(bike_rcc, 2600, 180, 1200, 8000, 5000);
                     }
                     else if (level_regex.IsMatch("Level8"))
                     {
-                        setSepces(bike_rcc, 2600, 180, 1200, 8000, 5000);
+                        setSpecs(bike_rcc, 2600, 180, 1200, 8000, 5000);
                     }
                     else if (level_regex.IsMatch("Level9"))
                     {
-                        setSepces(bike_rcc, 2600, 180, 1200, 8000, 5000);
+                        setSpecs(bike_rcc, 2600, 180, 1200, 8000, 5000);
                     }
                     else if (level_regex.IsMatch("Level10"))
                     {
-                        setSepces(bike_rcc, 2600, 180, 1200, 8000, 5000);
+                        setSpecs(bike_rcc, 2600, 180, 1200, 8000, 5000);
                     }
                     else if (level_regex.IsMatch("Level11"))
                     {
-                        setSepces(bike_rcc, 2600, 170, 1200, 8000, 4000);
+                        setSpecs(bike_rcc, 2600, 170, 1200, 8000, 4000);
                     }
                     else if (level_regex.IsMatch("Level12") || level_regex.IsMatch("Level13"))
                     {
-                        setSepces(bike_rcc, 1600, 110, 1200, 6000, 3000);
+                        setSpecs(bike_rcc, 1600, 110, 1200, 6000, 3000);
                         SetVehicleMass(900);
                     }
                     else
                     {
-                        setSepces(bike_rcc, 2600, 170, 1200, 8000, 3000);
+                        setSpecs(bike_rcc, 2600, 170, 1200, 8000, 3000);
                     }
 
 
@@ -480,12 +480,12 @@ public class Game_Manager : MonoBehaviour
                 {
                     if (level_regex.IsMatch("Level12") || level_regex.IsMatch("Level13"))
                     {
-                        setSepces(bike_rcc, 1800, 130, 1300, 7500, 4500);
+                        setSpecs(bike_rcc, 1800, 130, 1300, 7500, 4500);
                         SetVehicleMass(1000);
                     }
                     else
                     {
-                        setSepces(bike_rcc, 2700, 200, 1300, 8000, 8000);
+                        setSpecs(bike_rcc, 2700, 200, 1300, 8000, 8000);
                     }
 
                     break;
@@ -494,12 +494,12 @@ public class Game_Manager : MonoBehaviour
                 {
                     if (level_regex.IsMatch("Level12") || level_regex.IsMatch("Level13"))
                     {
-                        setSepces(bike_rcc, 1800, 150, 1400, 8000, 5000);
+                        setSpecs(bike_rcc, 1800, 150, 1400, 8000, 5000);
                         SetVehicleMass(1000);
                     }
                     else
                     {
-                        setSepces(bike_rcc, 2800, 220, 1400, 8000, 8000);
+                        setSpecs(bike_rcc, 2800, 220, 1400, 8000, 8000);
                     }
 
                     break;
@@ -513,7 +513,7 @@ public class Game_Manager : MonoBehaviour
     /// <summary>
     /// Copies the five tuning values onto the controller in the same order as the parameters.
     /// </summary>
-    void setSepces(RCCCarControllerV2 rcc, float engineTorque, float maxspeed, float minERpm, float maxErpm, float brake)
+    void setSpecs(RCCCarControllerV2 rcc, float engineTorque, float maxspeed, float minERpm, float maxErpm, float brake)
     {
 
         rcc.engineTorque = engineTorque;
