@@ -689,11 +689,11 @@ public class Game_Manager : MonoBehaviour
             current_Status = GameStatus.Halt;
             isCount_Down = false;
             // The game runs at 0.2 speed so the crash or finish plays in slow motion until the
-            // timeScale coroutine sets 0.
+            // freeze_time coroutine sets 0.
             Time.timeScale = .2f;
             level_completed();
             level_reward();
-            StartCoroutine(timeScale());
+            StartCoroutine(freeze_time());
 
             popUpAd_complete();
             show_smallBanner();
@@ -710,7 +710,7 @@ public class Game_Manager : MonoBehaviour
             Time.timeScale = .2f;
             gamePlayDialogue.SetActive(false);
             failedDialogue.SetActive(true);
-            StartCoroutine(timeScale());
+            StartCoroutine(freeze_time());
 
             show_smallBanner();
             popUpAd_failed();
@@ -753,7 +753,7 @@ public class Game_Manager : MonoBehaviour
     /// Each iteration yields for about one frame: 20 / 0.4 = 50 frames of slow motion at 0.2 before
     /// the game is frozen. StopAllCoroutines elsewhere cancels this before the freeze.
     /// </summary>
-    IEnumerator timeScale()
+    IEnumerator freeze_time()
     {
         for (float i = 0; i < 20f; i += 0.4f)
         {
@@ -767,7 +767,7 @@ public class Game_Manager : MonoBehaviour
     /// The same 50-frame wait, then restores normal speed. It counts frames, so it still advances
     /// while timeScale is 0.
     /// </summary>
-    IEnumerator timeScale1()
+    IEnumerator restore_time()
     {
         for (float i = 0; i < 20f; i += 0.4f)
         {
@@ -934,7 +934,7 @@ public class Game_Manager : MonoBehaviour
     /// <summary>
     /// timeScale must be 1 before the Invoke, because Invoke counts in scaled time and would never
     /// fire while the game is frozen. StopAllCoroutines first cancels any pending freeze from
-    /// timeScale().
+    /// freeze_time().
     /// </summary>
     public void onMenuClick()
     {
@@ -955,7 +955,7 @@ public class Game_Manager : MonoBehaviour
         Hide_smallBanner();
         hide_LargeBanner();
         PlaySound.instance.PlayButtonSound();
-        StartCoroutine(timeScale1());
+        StartCoroutine(restore_time());
 
 
     }
@@ -987,7 +987,7 @@ public class Game_Manager : MonoBehaviour
         Hide_smallBanner();
         hide_LargeBanner();
         PlaySound.instance.PlayButtonSound();
-        StartCoroutine(timeScale1());
+        StartCoroutine(restore_time());
     }
 
     /// <summary>
@@ -1002,7 +1002,7 @@ public class Game_Manager : MonoBehaviour
 
         reset_all();
         PlaySound.instance.PlayButtonSound();
-        StartCoroutine(timeScale1());
+        StartCoroutine(restore_time());
 
 
     }
@@ -1018,7 +1018,7 @@ public class Game_Manager : MonoBehaviour
         isLoadingADShow = false;
         next_level = "";
         hide_allAds();
-        StartCoroutine(timeScale1());
+        StartCoroutine(restore_time());
 
         Application.LoadLevel(Application.loadedLevel);
     }
