@@ -79,7 +79,7 @@ public class Game_Manager : MonoBehaviour
     public Text TimeOver_Text;
 
     public Text loading_text_repo;
-    private Text loading_;
+    private Text video_loading_text;
 
     private bool isRespawnCheckPoint = false;
 
@@ -1245,7 +1245,7 @@ public class Game_Manager : MonoBehaviour
     {
         StopAllCoroutines();
         set_loading_text(loading_text, "");
-        loading_ = loading_text;
+        video_loading_text = loading_text;
         StartCoroutine("loadingVideo_text");
         StartCoroutine(isRespawnDelay());
         isRespawnCheckPoint = true;
@@ -1261,12 +1261,12 @@ public class Game_Manager : MonoBehaviour
     {
         isRespawnCheckPoint = false;
 
-        // loading_ must be pointed at the reposition label before the coroutine starts, since the
-        // coroutine writes through that field.
+        // video_loading_text must be pointed at the reposition label before the coroutine starts,
+        // since the coroutine writes through that field.
         StopCoroutine("loadingVideo_text");
         set_loading_text(loading_text_repo, "");
 
-        loading_ = loading_text_repo;
+        video_loading_text = loading_text_repo;
 
 
         set_loading_text(loading_text, "");
@@ -1299,9 +1299,9 @@ public class Game_Manager : MonoBehaviour
     public void grant_revive_reward()
     {
         current_car.GetComponent<RCCCarControllerV2>().resetCar_at_CheckPoint();
-        if (loading_)
+        if (video_loading_text)
         {
-            loading_.text = "";
+            video_loading_text.text = "";
 
         }
         respawnDialogue.SetActive(false);
@@ -1320,9 +1320,9 @@ public class Game_Manager : MonoBehaviour
         current_car.GetComponent<RCCCarControllerV2>().resetCarPosition();
         repositionDialogue.SetActive(false);
         gamePlayDialogue.SetActive(true);
-        if (loading_)
+        if (video_loading_text)
         {
-            loading_.text = "";
+            video_loading_text.text = "";
 
         }
         reset_time();
@@ -1365,59 +1365,59 @@ public class Game_Manager : MonoBehaviour
         {
             if (i == 1)
             {
-                set_loading_text(loading_, "Loading");
+                set_loading_text(video_loading_text, "Loading");
             }
             else if (i == 8)
             {
-                set_loading_text(loading_, "Loading.");
+                set_loading_text(video_loading_text, "Loading.");
             }
             else if (i == 15)
             {
-                set_loading_text(loading_, "Loading..");
+                set_loading_text(video_loading_text, "Loading..");
             }
             else if (i == 21)
             {
-                set_loading_text(loading_, "Loading...");
+                set_loading_text(video_loading_text, "Loading...");
             }
             else if (i == 28)
             {
-                set_loading_text(loading_, "Loading");
+                set_loading_text(video_loading_text, "Loading");
             }
             else if (i == 35)
             {
-                set_loading_text(loading_, "Loading.");
+                set_loading_text(video_loading_text, "Loading.");
             }
             else if (i == 42)
             {
-                set_loading_text(loading_, "Loading..");
+                set_loading_text(video_loading_text, "Loading..");
             }
             else if (i == 49)
             {
-                set_loading_text(loading_, "Loading...");
+                set_loading_text(video_loading_text, "Loading...");
             }
             else if (i == 55)
             {
-                set_loading_text(loading_, "Loading");
+                set_loading_text(video_loading_text, "Loading");
             }
             else if (i == 62)
             {
-                set_loading_text(loading_, "Loading.");
+                set_loading_text(video_loading_text, "Loading.");
             }
             else if (i == 69)
             {
-                set_loading_text(loading_, "Loading..");
+                set_loading_text(video_loading_text, "Loading..");
             }
             else if (i == 77)
             {
-                set_loading_text(loading_, "Loading...");
+                set_loading_text(video_loading_text, "Loading...");
             }
             else if (i == 92)
             {
-                set_loading_text(loading_, "Video Not Found!");
+                set_loading_text(video_loading_text, "Video Not Found!");
             }
             else if (i == 110)
             {
-                set_loading_text(loading_, "");
+                set_loading_text(video_loading_text, "");
             }
 
             yield return new WaitForSeconds(0);
