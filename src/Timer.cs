@@ -17,7 +17,7 @@ public class Timer : MonoBehaviour
     private float miliseconds;
     private bool isCoroutineStarted = true;
 
-    private AudioSource main_camera;
+    private AudioSource main_camera_audio;
 
     void OnEnable()
     {
@@ -30,7 +30,7 @@ public class Timer : MonoBehaviour
         timer_instance = this;
         Game_Manager.instance.isTimeBased = true;
         timer_text = GameObject.Find("timer_text").GetComponent<Text>();
-        main_camera = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<AudioSource>();
+        main_camera_audio = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<AudioSource>();
         StartCoroutine(DisplayTime());
         isCoroutineStarted = true;
     }
@@ -51,9 +51,9 @@ public class Timer : MonoBehaviour
                         Game_Manager.instance.isCount_Down = false;
                         Game_Manager.instance.current_Status = Game_Manager.GameStatus.Game_Failed;
                         Game_Manager.instance.show_TimeOver_Text("Time Over!");
-                        if (main_camera)
+                        if (main_camera_audio)
                         {
-                            main_camera.pitch = 1f;
+                            main_camera_audio.pitch = 1f;
                         }
                         return;
 
@@ -66,13 +66,13 @@ public class Timer : MonoBehaviour
                 else if (seconds >= 0)
                 {
                     seconds--;
-                    if (main_camera)
+                    if (main_camera_audio)
                     {
                         // In the last 40 seconds of the final minute the camera audio is pitched
                         // up to 1.3; it is set back to 1 on time over.
                         if (minutes <= 0 && seconds <= 40)
                         {
-                            main_camera.pitch = 1.3f;
+                            main_camera_audio.pitch = 1.3f;
                         }
                     }
                 }
