@@ -14,7 +14,7 @@ public class Timer : MonoBehaviour
     public Text timer_text;
     public float minutes = 5f;
     public float seconds;
-    private float miliseconds;
+    private float centiseconds;
     private bool isCoroutineStarted = true;
 
     private AudioSource main_camera_audio;
@@ -41,7 +41,7 @@ public class Timer : MonoBehaviour
         {
             // The sub-counter starts at 100 and drains by 100 per second of frame time, so each
             // pass through this branch is roughly one second of play.
-            if (miliseconds <= 0)
+            if (centiseconds <= 0)
             {
                 if (seconds <= 0)
                 {
@@ -76,9 +76,9 @@ public class Timer : MonoBehaviour
                         }
                     }
                 }
-                miliseconds = 100;
+                centiseconds = 100;
             }
-            miliseconds -= Time.deltaTime * 100f;
+            centiseconds -= Time.deltaTime * 100f;
         }
     }
 
