@@ -14,7 +14,7 @@ public class CarRayControl : MonoBehaviour
 	private float moveHorizontal;
 	private float lastOpenTime;
 
-	private float lastHitSoundTime;
+	private float lastHitTime;
 
 
 	// Use this for initialization
@@ -24,16 +24,16 @@ public class CarRayControl : MonoBehaviour
 	void OnCollisionEnter(Collision info){
 		// Allows at most one burst every 0.5 s. The time is stored before the Finish check, so
 		// touching Finish also starts the cooldown.
-		if (Time.timeSinceLevelLoad - lastHitSoundTime > 0.5f) {
-			lastHitSoundTime = Time.timeSinceLevelLoad;
+		if (Time.timeSinceLevelLoad - lastHitTime > 0.5f) {
+			lastHitTime = Time.timeSinceLevelLoad;
 			if (info.collider.name.Contains ("Finish")) {
 				return;
 			}
 
-			foreach (ContactPoint hitEvent in info.contacts) {
+			foreach (ContactPoint contact in info.contacts) {
 
 				// One particle per contact point, each destroyed after 2 s.
-				var collisionParticle = Instantiate (hitParticlePrefab, hitEvent.point, Quaternion.identity);
+				var collisionParticle = Instantiate (hitParticlePrefab, contact.point, Quaternion.identity);
 
 				Destroy (collisionParticle, 2f);
 			}
