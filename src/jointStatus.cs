@@ -12,10 +12,10 @@ public class jointStatus : MonoBehaviour
     void OnTriggerEnter(Collider col)
     {
         // Only the exact tag "PlayerCollider" counts.
-        Regex webNameRegex = new Regex("^PlayerCollider$");
+        Regex playerColliderRegex = new Regex("^PlayerCollider$");
 
         // Match the other object's tag against the pattern.
-        if (webNameRegex.IsMatch(col.gameObject.tag))
+        if (playerColliderRegex.IsMatch(col.gameObject.tag))
         {
             // Only the first rigidbody is checked; an empty array throws here.
             if (BridgeRigidbody[0].isKinematic && currentStatus == bridgeStatus.kinematic)
@@ -29,11 +29,11 @@ public class jointStatus : MonoBehaviour
         }
     }
 
-    void BridgeStatus(bool isStatus)
+    void BridgeStatus(bool isKinematic)
     {
         for (int ind = 0; ind < BridgeRigidbody.Length; ind++)
         {
-            BridgeRigidbody[ind].isKinematic = isStatus;
+            BridgeRigidbody[ind].isKinematic = isKinematic;
         }
     }
 
