@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class moveVehicleFWD : MonoBehaviour {
 
-	private Rigidbody rgb;
+	private Rigidbody rigid_body;
 
 	private Transform thisTransform;
 
@@ -10,7 +10,7 @@ public class moveVehicleFWD : MonoBehaviour {
 	public float force_val = 9000f;
 	void Start () {
 
-		rgb = gameObject.GetComponent<Rigidbody>();
+		rigid_body = gameObject.GetComponent<Rigidbody>();
 		thisTransform=transform;
 	
 	}
@@ -18,7 +18,7 @@ public class moveVehicleFWD : MonoBehaviour {
 	void FixedUpdate()
 	{
 		// Pushes along world -X every physics step, whatever way the vehicle faces.
-		rgb.AddForce(Vector3.left * force_val);
+		rigid_body.AddForce(Vector3.left * force_val);
 
 	}
 
@@ -28,9 +28,9 @@ public class moveVehicleFWD : MonoBehaviour {
 		// script stops pushing it.
 		if (col.gameObject.tag== "WorldBounds")
 		{
-			rgb.constraints = RigidbodyConstraints.FreezeAll ;
+			rigid_body.constraints = RigidbodyConstraints.FreezeAll ;
 			enable_obj.SetActive(true);
-			rgb.useGravity = false;
+			rigid_body.useGravity = false;
 			gameObject.GetComponent<moveVehicleFWD>().enabled = false;
 		}
 	}
